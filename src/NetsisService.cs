@@ -1537,7 +1537,7 @@ namespace NetsisEntegrasyon
                                 cmd.Parameters.Add("@Amount",Convert.ToDouble("0"));else cmd.Parameters.Add("@Amount",Convert.ToDouble(dr[2].ToString()));
                         if (dr[3].ToString() == "" || dr[3].ToString()==null)
                                 cmd.Parameters.Add("@Ratio",Convert.ToDouble("0"));else cmd.Parameters.Add("@Ratio",Convert.ToDouble(dr[3].ToString()));
-                        cmd.Parameters.Add("@ForInfo",dr[1].ToString());
+                        cmd.Parameters.Add("@ForInfo",dr[4].ToString());
                         if (dr[5].ToString() == "" || dr[5].ToString()==null)
                                 cmd.Parameters.Add("@Price",Convert.ToDouble("0"));else cmd.Parameters.Add("@Price",Convert.ToDouble(dr[5].ToString()));
                         foreach (DataRow odr in ds.Tables[0].Rows)
@@ -1549,7 +1549,7 @@ namespace NetsisEntegrasyon
                                  cmd.Parameters["@Amount"].Value = Convert.ToDouble("0");else cmd.Parameters["@Amount"].Value = Convert.ToDouble(odr[2].ToString());
                             if (odr[3].ToString() == "" || odr[3].ToString()==null)
                                  cmd.Parameters["@Ratio"].Value = Convert.ToDouble("0");else cmd.Parameters["@Ratio"].Value = Convert.ToDouble(odr[3].ToString());
-                            cmd.Parameters["@ForInfo"].Value= odr[1].ToString();
+                            cmd.Parameters["@ForInfo"].Value= odr[4].ToString();
                             if (odr[5].ToString() == "" || odr[5].ToString()==null)
                                  cmd.Parameters["@Price"].Value = Convert.ToDouble("0");else cmd.Parameters["@Price"].Value = Convert.ToDouble(odr[5].ToString());
                             Conn.ExecuteNonQuery(ref cmd);
