@@ -71,36 +71,20 @@ namespace NetsisService.Tests
             return text.ToString();
         }
 
-        public SqliteConnection Db()
+        public DataTable Query(string sql)
         {
-            var db = new SqliteConnection("Data Source=" + Path.Combine(Run, "NetsisEntegrasyon.db") + ";Default Timeout=30");
-            db.Open();
-            return db;
-        }
-
-        public DataTable Query(string sql, params (string Name, object Value)[] args)
-        {
-            using (var db = Db())
+            using (var db = new SqliteConnection("Data Source=" + Path.Combine(Run, "NetsisEntegrasyon.db") + ";Default Timeout=30"))
             using (var cmd = db.CreateCommand())
             {
+                db.Open();
                 cmd.CommandText = sql;
-                foreach (var a in args) cmd.Parameters.AddWithValue(a.Name, a.Value);
                 var table = new DataTable();
                 using (var reader = cmd.ExecuteReader()) table.Load(reader);
                 return table;
             }
         }
 
-        public void Execute(string sql, params (string Name, object Value)[] args)
-        {
-            using (var db = Db())
-            using (var cmd = db.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                foreach (var a in args) cmd.Parameters.AddWithValue(a.Name, a.Value);
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public void Execute(string sql) => Query(sql);
     }
 
     [CollectionDefinition("service")]
