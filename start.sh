@@ -7,9 +7,11 @@ ROOT=$PWD RUN=$PWD/run
 SQL_PORT=${SQL_PORT:-14330} FASTCGI_PORT=${FASTCGI_PORT:-9001} HTTP_PORT=${HTTP_PORT:-8088}
 
 stop() {
-  [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
-  for p in fastcgi sqlserver; do
-    [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+  for p in nginx fastcgi sqlserver; do
+    [ -f "$RUN/$p.pid" ] || continue
+    pid=$(cat "$RUN/$p.pid")
+    kill "$pid" 2>/dev/null || true
+    for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
     rm -f "$RUN/$p.pid"
   done
 }
