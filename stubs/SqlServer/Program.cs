@@ -78,7 +78,7 @@ namespace SqlServerStandIn
                             continue;
                         case 0x10:   // LOGIN7
                             Tokens.EnvChange(1, m.LoginDatabase(), "master");
-                            Tokens.Collation5();
+                            Tokens.CollationChange();
                             Tokens.LoginAck();
                             Tokens.EnvChange(4, io.PacketSize.ToString(), io.PacketSize.ToString());
                             Tokens.Done(Done, 0, 0);

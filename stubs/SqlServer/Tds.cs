@@ -96,7 +96,7 @@ namespace SqlServerStandIn
         public void EnvChange(byte type, byte[] newValue, byte[] oldValue) =>
             Token(0xE3, b => { b.Write(type); b.Write((byte)newValue.Length); b.Write(newValue); b.Write((byte)oldValue.Length); b.Write(oldValue); });
 
-        public void Collation5() => EnvChange(7, Collation, new byte[0]);
+        public void CollationChange() => EnvChange(7, Collation, new byte[0]);
 
         public void LoginAck() =>
             Token(0xAD, b => { b.Write((byte)1); b.Write(new byte[] { 0x74, 0x00, 0x00, 0x04 }); b.Write((byte)10); b.Write(Encoding.Unicode.GetBytes("SQL Server")); b.Write(new byte[] { 11, 0, 0x0C, 0x38 }); });
