@@ -28,6 +28,16 @@ namespace NetsisEntegrasyon
         {
 
         }
+
+        // The column types that the caller's inline schema may name: those that DataSet allows by default, less the
+        // object column, whose values would name their own type.
+        private static bool IsAllowedDataSetType(Type type)
+        {
+            if (type.IsArray) type = type.GetElementType();
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+                || type == typeof(DateTimeOffset) || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(Uri)
+                || (type.IsValueType && type.Namespace == "System.Data.SqlTypes");
+        }
         protected override void Dispose( bool disposing )
         {
             if(disposing && components != null)
@@ -108,6 +118,12 @@ namespace NetsisEntegrasyon
                 System.Diagnostics.EventLog.WriteEntry("MobiNETEntegresyon", FunctionName + " başladı...");
                 Data 		= "<?xml version=\"1.0\"  encoding=\"windows-1254\"?>" + Data;
                 StringReader sr = new StringReader(Data);
+                DataSet schemaDs = new DataSet();
+                schemaDs.ReadXmlSchema(new StringReader(Data));
+                foreach (DataTable schemaTable in schemaDs.Tables)
+                    foreach (DataColumn schemaColumn in schemaTable.Columns)
+                        if (!IsAllowedDataSetType(schemaColumn.DataType))
+                            throw new InvalidOperationException("Type '" + schemaColumn.DataType.AssemblyQualifiedName + "' is not allowed here.");
 		        ds.ReadXml(sr,XmlReadMode.ReadSchema);
             }
             catch (Exception exp1)

@@ -111,6 +111,16 @@ namespace NetsisService.Tests
         }
 
         [Fact]
+        public void SchemaThatNamesATypeOutsideTheAllowedOnesAnswersNan()
+        {
+            string data = ServiceFixture.DataSetXml(2, new[] { "B1", "Bank One" })
+                .Replace("name=\"C1\" type=\"xs:string\"", "name=\"C1\" msdata:DataType=\"System.Collections.ArrayList, mscorlib\" type=\"xs:anyType\"");
+
+            Assert.Contains("<Islem>NAN</Islem>", SetData(214, "BANK", data));
+            Assert.Empty(Codes("SELECT BankCode FROM tbl_BANK WHERE Firm_id = 214"));
+        }
+
+        [Fact]
         public void FunctionThatIsNotConfiguredAnswersAnError()
         {
             string answer = SetData(213, "NOSUCH", ServiceFixture.DataSetXml(2, new[] { "X1", "Name" }));
