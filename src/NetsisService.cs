@@ -199,8 +199,10 @@ namespace NetsisEntegrasyon
                             cmd.Parameters["@AgeingDueDate"].Value= odr[6].ToString();
                             cmd.Parameters["@isNew"].Value = odr[7].ToString();                            
                             cmd.Parameters["@PaymentType"].Value= odr[8].ToString();
-                            cmd.Parameters["@DueDate"].Value= odr[9].ToString();
-                            cmd.Parameters["@Discount"].Value= Convert.ToDouble(odr[10].ToString());
+                            if (odr[9].ToString() == "" || odr[9].ToString()==null)
+                                cmd.Parameters["@DueDate"].Value = 0;else cmd.Parameters["@DueDate"].Value= odr[9].ToString();
+                            if (odr[10].ToString() == "" || odr[10].ToString()==null)
+                                cmd.Parameters["@Discount"].Value = Convert.ToDouble("0");else cmd.Parameters["@Discount"].Value= Convert.ToDouble(odr[10].ToString());
                             cmd.Parameters["@AddressCode"].Value= odr[11].ToString();
                             cmd.Parameters["@Address"].Value= odr[12].ToString();
                             cmd.Parameters["@County"].Value= odr[13].ToString();
@@ -215,7 +217,8 @@ namespace NetsisEntegrasyon
                             cmd.Parameters["@Code4"].Value= odr[22].ToString();
                             cmd.Parameters["@Code5"].Value= odr[23].ToString();
                             cmd.Parameters["@Rep_id"].Value= odr[24].ToString();                            
-                            cmd.Parameters["@ListPrice"].Value= Convert.ToDouble(odr[25].ToString());
+                            if (odr[25].ToString() == "" || odr[25].ToString()==null)
+                                cmd.Parameters["@ListPrice"].Value = Convert.ToDouble("0");else cmd.Parameters["@ListPrice"].Value= Convert.ToDouble(odr[25].ToString());
                             cmd.Parameters["@PriceListCode"].Value= odr[26].ToString();
                             cmd.Parameters["@Owner"].Value= odr[27].ToString();
 		                    Conn.ExecuteNonQuery(ref cmd);

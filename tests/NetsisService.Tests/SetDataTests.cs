@@ -121,6 +121,18 @@ namespace NetsisService.Tests
         }
 
         [Fact]
+        public void CustomerWithEmptyDueDateDiscountAndListPriceLandsWithZeros()
+        {
+            string[] cus = Enumerable.Range(0, 28).Select(i => "c" + i).ToArray();
+            cus[9] = cus[10] = cus[25] = "";
+
+            AssertOk(SetData(215, "CUS", ServiceFixture.DataSetXml(28, cus)));
+
+            DataRow row = service.Query("SELECT DueDate, Discount, ListPrice FROM tbl_CUS WHERE Firm_id = 215").Rows[0];
+            Assert.Equal(new[] { 0.0, 0.0, 0.0 }, row.ItemArray.Select(v => Convert.ToDouble(v, CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
         public void FunctionThatIsNotConfiguredAnswersAnError()
         {
             string answer = SetData(213, "NOSUCH", ServiceFixture.DataSetXml(2, new[] { "X1", "Name" }));
