@@ -1706,13 +1706,13 @@ namespace NetsisEntegrasyon
         }
         catch(Exception exp)
         {
-            System.Diagnostics.EventLog.WriteEntry("NETSIS WS SetData: " + FunctionName + " " ,exp.Message+ ","+exp.StackTrace, EventLogEntryType.Error);
+            System.Diagnostics.EventLog.WriteEntry("MobiNETEntegresyon", "NETSIS WS SetData: " + FunctionName + " " + exp.Message+ ","+exp.StackTrace, EventLogEntryType.Error);
         }
         Conn.Dispose();
         if (result)
         return "<?xml version=\"1.0\"  encoding=\"windows-1254\"?> <Info><Data>OK</Data> </Info> ";
         else
-        return "<?xml version=\"1.0\"  encoding=\"windows-1254\"?> <Info><Data>" + errorMsg + "</Data> </Info>";
+        return "<?xml version=\"1.0\"  encoding=\"windows-1254\"?> <Info><Data>" + System.Security.SecurityElement.Escape(errorMsg) + "</Data> </Info>";
         }
 
         //NOTIFY
@@ -1845,6 +1845,7 @@ namespace NetsisEntegrasyon
                     "</xs:schema> " +
                     " </M2NOrderPacket>";
 
+                        Conn.Dispose();
                         return (BosStr);
                     }
 
@@ -1909,12 +1910,11 @@ namespace NetsisEntegrasyon
             bool result = false;
             if (Basari)
                 Basarili = 2;
+            GeneralSQLDA Conn = new GeneralSQLDA(Settings.GetConnectionString());
             try
             {
-                GeneralSQLDA Conn = new GeneralSQLDA(Settings.GetConnectionString());
 
                 Conn.ExecuteNonQuery("exec sp_setresult_packet " + PaketNo.ToString() + "," + Firma_ID.ToString() + "," + Basarili.ToString());
-                Conn.Dispose();
                 result = true;
             }
 
@@ -1923,6 +1923,7 @@ namespace NetsisEntegrasyon
                 System.Diagnostics.EventLog.WriteEntry("MobiNETEntegrasyon", "NETSIS WS : SetResult : CANT INSERT" + exp1.Message);
 
             }
+            Conn.Dispose();
             if (result)
                 return true;
             else
