@@ -58,46 +58,6 @@ namespace NetsisEntegrasyon
         [WebMethod]
         public string SetData(int Firma_ID,string FunctionName, string Data)
         {
-            if(Tablolar.InstanceSetData == null)
-            {
-                Hashtable tablehash = new Hashtable(72,0.5f);
-                tablehash.Add("CUS",0);
-                tablehash.Add("CUSFCAP",1);
-                tablehash.Add("CUSFVAL",2);
-                tablehash.Add("CUSINV",3);
-                tablehash.Add("CUSVOUCH",4);
-                tablehash.Add("CONMAST",5);
-                tablehash.Add("CONGEN",6);
-                tablehash.Add("CONDET",7);
-                tablehash.Add("CONDETSQL",8);
-                tablehash.Add("CONADD",9);
-                tablehash.Add("CONADDSQL",10);
-                tablehash.Add("CONDUEMAST",11);
-                tablehash.Add("CONDUEDAY",12);
-                tablehash.Add("STOCK",13);
-                tablehash.Add("CONTYPEMAST",14);
-                tablehash.Add("CUSCON",15);
-                tablehash.Add("CUSRISK",16);
-                tablehash.Add("CUSRISKDEF",17);
-                tablehash.Add("REASON",18);
-                tablehash.Add("ROUTE",19);
-                tablehash.Add("ORD",20);
-                tablehash.Add("ORDDET",21);
-                tablehash.Add("PLA",22);
-                tablehash.Add("PLASTO",23);
-                tablehash.Add("PRICELIST",24);
-                tablehash.Add("STOCKGROUP",25);
-                tablehash.Add("STOCKREM",26);
-                tablehash.Add("FIRM",27);
-                tablehash.Add("REPVEH",28);
-                tablehash.Add("MIXPACK",29);
-                tablehash.Add("REPCUS",30);
-                tablehash.Add("BANK",31);
-                tablehash.Add("BANKBRANCH",32);
-                tablehash.Add("CUSTEQ",33);
-                tablehash.Add("CUSFILT",34);
-                Tablolar.InstanceSetData = tablehash;
-            }
             bool result = true;
             DataSet ds = new DataSet();
             
@@ -149,14 +109,10 @@ namespace NetsisEntegrasyon
        		    Conn.BeginTransaction();
 		    Conn.ExecuteNonQuery("exec " + fc.deleteprocedure + " " + Firma_ID.ToString());                
 		    DataRow dr = ds.Tables[0].Rows[0];
-                object tableIndex = null;
-                if (FunctionName != null)
-                    tableIndex = Tablolar.InstanceSetData[FunctionName];
-                
-                            switch (tableIndex == null ? -1 : (int)tableIndex)
+                switch (FunctionName)
                 {
                     
-                    case 0:     //CUS
+                    case "CUS":
                         cmd.Parameters.Add("@Firm_id",SqlDbType.Int);
                         cmd.Parameters.Add("@CustomerCode",SqlDbType.NVarChar);
                         cmd.Parameters.Add("@CustomerName",SqlDbType.NVarChar);
@@ -224,7 +180,7 @@ namespace NetsisEntegrasyon
 		                    Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 1:     //CUSFCAP
+                    case "CUSFCAP":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Caption1",dr[0].ToString());
                         cmd.Parameters.Add("@Caption2",dr[1].ToString());
@@ -265,7 +221,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 2:     //CUSFVAL
+                    case "CUSFVAL":
                         cmd.Parameters.Add("@Firma_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Customer_Code",dr[0].ToString());
                         cmd.Parameters.Add("@Value1",dr[1].ToString());
@@ -326,7 +282,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 3:     //CUSINV
+                    case "CUSINV":
                         cmd.Parameters.Add("@Firma_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@InvoiceNumber",dr[0].ToString());
                         if (dr[1].ToString() == "" || dr[1].ToString()==null)
@@ -355,7 +311,7 @@ namespace NetsisEntegrasyon
                         }
 
                     break;
-                    case 4: //CUSVOUCH
+                    case "CUSVOUCH":
                         //CUSVOUCH TANIMINI STRING OLARAK VERME KARARI ALINDI
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@VoucherNumber",dr[0].ToString());
@@ -383,7 +339,7 @@ namespace NetsisEntegrasyon
                         }
 
                     break;
-                    case 5: //CONMAST
+                    case "CONMAST":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@ConditionTypeCode",dr[0].ToString());
                         cmd.Parameters.Add("@ConditionCode",dr[1].ToString());                        
@@ -399,7 +355,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 6: //CONGEN
+                    case "CONGEN":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@ConditionCode",dr[0].ToString());
                         cmd.Parameters.Add("@ConditionGroupCode",dr[1].ToString());
@@ -587,7 +543,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 7: //CONDET
+                    case "CONDET":
                         dict = new Dictionary("S");
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@ConditionCode",dr[0].ToString());
@@ -755,7 +711,7 @@ namespace NetsisEntegrasyon
                         }
 
                     break;
-                    case 8: //CONDETSQL
+                    case "CONDETSQL":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         if (dr[0].ToString() == "" || dr[0].ToString()==null)
                             cmd.Parameters.Add("@IncKeyNo",SqlDbType.BigInt);else cmd.Parameters.Add("@IncKeyNo",dr[0].ToString());
@@ -771,7 +727,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 9: //CONADD
+                    case "CONADD":
                         dict = new Dictionary("C");
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         if (dr[0].ToString() == "" || dr[0].ToString()==null)
@@ -813,7 +769,7 @@ namespace NetsisEntegrasyon
                         }
 
                     break;
-                    case 10: //CONADDSQL
+                    case "CONADDSQL":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         if (dr[0].ToString() == "" || dr[0].ToString()==null)
                                 cmd.Parameters.Add("@CodeKind",SqlDbType.BigInt);else cmd.Parameters.Add("@CodeKind",dr[0].ToString());
@@ -833,7 +789,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 11: //CONDUEMAST
+                    case "CONDUEMAST":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@DueCode",dr[0].ToString());
                         cmd.Parameters.Add("@DueDescription",dr[1].ToString());
@@ -845,7 +801,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 12: //CONDUEDAY
+                    case "CONDUEDAY":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@DueCode",dr[0].ToString());
                         if (dr[1].ToString() == "" || dr[1].ToString()==null)
@@ -864,7 +820,7 @@ namespace NetsisEntegrasyon
                             
                         }
                 break;
-					case 13: //STOCK
+					case "STOCK":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@StockCode",dr[0].ToString());
                         cmd.Parameters.Add("@StockShortName",dr[1].ToString());
@@ -958,7 +914,7 @@ namespace NetsisEntegrasyon
                         }
                     break;
                     
-                    case 14: //CONTYPEMAST
+                    case "CONTYPEMAST":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@ConditionTypeCode",dr[0].ToString());
                         cmd.Parameters.Add("@Description",dr[1].ToString());
@@ -977,7 +933,7 @@ namespace NetsisEntegrasyon
                         }
                     break;
                     
-                    case 15: //CUSCON
+                    case "CUSCON":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@CustomerCode",dr[0].ToString());
                         cmd.Parameters.Add("@ConditionCode",dr[1].ToString());                        
@@ -993,7 +949,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 16: //CUSRISK
+                    case "CUSRISK":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@CustomerCode",dr[0].ToString());
                         if (dr[1].ToString() == "" || dr[1].ToString()==null)
@@ -1035,7 +991,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 17: //CUSRISKDEF
+                    case "CUSRISKDEF":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@CustomerCode",dr[0].ToString());
                         cmd.Parameters.Add("@RiskGroup",dr[1].ToString());
@@ -1096,7 +1052,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                     case 18: //REASON
+                     case "REASON":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         if (dr[0].ToString() == "" || dr[0].ToString()==null)
                                 cmd.Parameters.Add("@Reason_id",SqlDbType.BigInt);else cmd.Parameters.Add("@Reason_id",dr[0].ToString());
@@ -1110,7 +1066,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 19: //ROUTE
+                    case "ROUTE":
                         cmd.Parameters.Add("@Firma_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Rep_id",dr[0].ToString());
                         cmd.Parameters.Add("@RouteDate",dr[1].ToString());
@@ -1128,7 +1084,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 20: //ORD                        
+                    case "ORD":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@DocType",dr[0].ToString());
                         cmd.Parameters.Add("@CustomerCode",dr[1].ToString());
@@ -1175,7 +1131,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                    case 21: //ORDDET
+                    case "ORDDET":
                         cmd.Parameters.Add("@Firma_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@DocType",dr[0].ToString());
                         cmd.Parameters.Add("@OrderNumber",dr[1].ToString());
@@ -1238,7 +1194,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-					case 22: //PLA
+					case "PLA":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Rep_id",dr[0].ToString());
                         cmd.Parameters.Add("@Name",dr[1].ToString());
@@ -1451,7 +1407,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                    case 23: //PLASTO
+                    case "PLASTO":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Rep_id",dr[0].ToString());
                         cmd.Parameters.Add("@RelationCode",dr[1].ToString());                        
@@ -1464,7 +1420,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                    case 24: //PRICELIST
+                    case "PRICELIST":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@PriceListCode",dr[0].ToString());
                         cmd.Parameters.Add("@StockCode",dr[1].ToString());
@@ -1493,7 +1449,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                    case 25: //STOCKGROUP
+                    case "STOCKGROUP":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@ParentGroupCode",dr[0].ToString());
                         cmd.Parameters.Add("@StockGroupCode",dr[1].ToString());                        
@@ -1506,7 +1462,7 @@ namespace NetsisEntegrasyon
                         }
                     break;
                     
-                    case 26: //STOCKREM
+                    case "STOCKREM":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@StockCode",dr[0].ToString());
                         if (dr[1].ToString() == "" || dr[1].ToString()==null)
@@ -1522,7 +1478,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 27: //FIRM
+                    case "FIRM":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Firm",dr[0].ToString());
                         if (dr[1].ToString() == "" || dr[1].ToString()==null)
@@ -1535,7 +1491,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 28: //REPVEH
+                    case "REPVEH":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Rep_id",dr[0].ToString());
                         cmd.Parameters.Add("@NumberPlate",dr[1].ToString());                        
@@ -1548,7 +1504,7 @@ namespace NetsisEntegrasyon
                         }
                         
                     break;
-                    case 29: //MIXPACK
+                    case "MIXPACK":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@PackageStockCode ",dr[0].ToString());
                         cmd.Parameters.Add("@SubStockCode",dr[1].ToString());
@@ -1574,7 +1530,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 30: //REPCUS
+                    case "REPCUS":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@Rep_id",dr[0].ToString());
                         cmd.Parameters.Add("@CustomerCode",dr[1].ToString());                        
@@ -1586,7 +1542,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 31: //BANK
+                    case "BANK":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@BankCode",dr[0].ToString());
                         cmd.Parameters.Add("@BankName",dr[1].ToString());                        
@@ -1598,7 +1554,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 32: //BANKBRANCH
+                    case "BANKBRANCH":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@BankCode",dr[0].ToString());
                         cmd.Parameters.Add("@BranchCode",dr[1].ToString());
@@ -1612,7 +1568,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 33: //CUSTEQ
+                    case "CUSTEQ":
                         cmd.Parameters.Add("@Firm_id",Firma_ID.ToString());
                         cmd.Parameters.Add("@SerialCode",dr[0].ToString());
                         cmd.Parameters.Add("@StockCode",dr[1].ToString());
@@ -1634,7 +1590,7 @@ namespace NetsisEntegrasyon
                             Conn.ExecuteNonQuery(ref cmd);
                         }
                     break;
-                    case 34: //CUSFILT
+                    case "CUSFILT":
                         if (dr[0].ToString() == "" || dr[0].ToString()==null)
                                 cmd.Parameters.Add("@CustomerCodeType",Convert.ToDouble("0"));else cmd.Parameters.Add("@CustomerCodeType",Convert.ToDouble(dr[0].ToString()));
                         cmd.Parameters.Add("@CustomerCode",dr[1].ToString());
